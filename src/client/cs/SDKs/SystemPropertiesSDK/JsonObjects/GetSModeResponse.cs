@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK.JsonObjects
+{
+    public sealed class GetSModeResponse
+    {
+        [JsonProperty("sMode")]
+        public int SMode { get; set; }
+    }
+}

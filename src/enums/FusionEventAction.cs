@@ -1,0 +1,9 @@
+namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK.Enums
+{
+    public enum FusionEventAction : uint
+    {
+        Invalid_Action                = 0,
+        LaunchExe_Action,
+        AppServiceNotification_Action,
+    }
+}
