@@ -9,6 +9,7 @@ using Ixvevo.Bridge.Client.Utils;
 using Ixvevo.Bridge.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using SystemProperitesServiceCommands = Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK.Enums.SystemPropertiesServiceCommands;
 
 namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
 {
@@ -104,7 +105,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             var requestObject = new SkipAutoLaunchRequest() { KeyName = keyName };
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.SkipAutoLaunchFor);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.SkipAutoLaunchForCriteria);
             SkipAutoLaunchResponse response = dynamicToken.ToObject<SkipAutoLaunchResponse>();
             return response.SetOperationOkay;
         }
@@ -119,7 +120,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             var requestObject = new SkipAutoLaunchRequest() { KeyName = keyName };
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.GetSkipAutoLaunchFor);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.GetSkipAutoLaunchForCriteria);
             GetSkipAutoLaunchResponse response = dynamicToken.ToObject<GetSkipAutoLaunchResponse>();
             return response.Skip;
         }

@@ -1,0 +1,9 @@
+using System;
+
+namespace Ixvevo.Bridge.Client
+{
+    public sealed class RpcServerInfo
+    {
+        public Version ServerVersion { get; set; }
+    }
+}
