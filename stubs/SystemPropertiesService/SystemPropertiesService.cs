@@ -48,15 +48,15 @@ namespace SystemPropertiesStandIn
             lock (connections)
             {
                 connections.ForEach(pipe => pipe.Dispose());
+                connections.Clear();
             }
         }
 
         private async Task ListenAsync()
         {
+            NamedPipeServerStream pipe = NewPipe();
             while (true)
             {
-                var pipe = new NamedPipeServerStream(PipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances,
-                    PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                 try
                 {
                     await pipe.WaitForConnectionAsync(stopping.Token);
@@ -66,12 +66,21 @@ namespace SystemPropertiesStandIn
                     pipe.Dispose();
                     return;
                 }
+                NamedPipeServerStream connected = pipe;
+                // the next instance listens before the connected one can close, or the pipe would go away in between
+                pipe = NewPipe();
                 lock (connections)
                 {
-                    connections.Add(pipe);
+                    connections.Add(connected);
                 }
-                _ = ServeAsync(pipe);
+                _ = ServeAsync(connected);
             }
+        }
+
+        private static NamedPipeServerStream NewPipe()
+        {
+            return new NamedPipeServerStream(PipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances,
+                PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
         }
 
         private async Task ServeAsync(NamedPipeServerStream pipe)
@@ -98,9 +107,11 @@ namespace SystemPropertiesStandIn
             {
                 lock (connections)
                 {
-                    connections.Remove(pipe);
+                    if (connections.Remove(pipe))
+                    {
+                        pipe.Dispose();
+                    }
                 }
-                pipe.Dispose();
             }
         }
 
