@@ -9,7 +9,6 @@ using Ixvevo.Bridge.Client.Utils;
 using Ixvevo.Bridge.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SystemProperitesServiceCommands = Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK.Enums.SystemPropertiesServiceCommands;
 
 namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
 {
@@ -52,7 +51,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="WindowsLockdownMode"/> </returns>
         public static async Task<WindowsLockdownMode> GetSMode()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.GetSMode);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetSMode);
             GetSModeResponse response = dynamicToken.ToObject<GetSModeResponse>();
             return (WindowsLockdownMode)(response.SMode);
         }
@@ -65,7 +64,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>True if the copy was successful, otherwise false</returns>
         public static async Task<bool> CopyRegistrationSubset()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.CopyRegistrationSubset);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.CopyRegistrationSubset);
             CopyRegistrationSubsetResponse response = dynamicToken.ToObject<CopyRegistrationSubsetResponse>();
             return response.Copied;
         }
@@ -76,7 +75,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>True if device has been in Windows S mode, otherwise false</returns>
         public static async Task<bool> GetHasBeenInSMode()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.GetHasBeenInSMode);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetHasBeenInSMode);
             GetHasBeenInSModeResponse response = dynamicToken.ToObject<GetHasBeenInSModeResponse>();
             return response.HasBeenInSMode;
         }
@@ -87,7 +86,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="RegistrationState"/></returns>
         public static async Task<RegistrationState> GetRegistrationStateAsync()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.GetRegistrationState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetRegistrationState);
             GetRegistrationStateResponse response = dynamicToken.ToObject<GetRegistrationStateResponse>();
             return (RegistrationState)response.RegistrationState;
         }
@@ -105,7 +104,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             var requestObject = new SkipAutoLaunchRequest() { KeyName = keyName };
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.SkipAutoLaunchForCriteria);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemPropertiesServiceCommands.SkipAutoLaunchForCriteria);
             SkipAutoLaunchResponse response = dynamicToken.ToObject<SkipAutoLaunchResponse>();
             return response.SetOperationOkay;
         }
@@ -120,7 +119,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             var requestObject = new SkipAutoLaunchRequest() { KeyName = keyName };
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.GetSkipAutoLaunchForCriteria);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemPropertiesServiceCommands.GetSkipAutoLaunchForCriteria);
             GetSkipAutoLaunchResponse response = dynamicToken.ToObject<GetSkipAutoLaunchResponse>();
             return response.Skip;
         }
@@ -137,7 +136,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             var requestObject = new IsUwpInstalledRequest() { PackageFamilyName = packageFamilyName };
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.IsUwpInstalled);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemPropertiesServiceCommands.IsUwpInstalled);
             IsUwpInstalledResponse response = dynamicToken.ToObject<IsUwpInstalledResponse>();
             return response.Installed;
         }
@@ -189,7 +188,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             };
 
             string requestMessage = JsonConvert.SerializeObject(requestObject);
-            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.RegisterAppPackageEvent, requestMessage);
+            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.RegisterAppPackageEvent, requestMessage);
 
             if (responseObject.Status != RPC_STATUS.RPC_S_OK)
             {
@@ -219,7 +218,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             };
 
             string requestMessage = JsonConvert.SerializeObject(requestObject);
-            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.RegisterPowerEvent, requestMessage);
+            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.RegisterPowerEvent, requestMessage);
 
             if (responseObject.Status != RPC_STATUS.RPC_S_OK)
             {
@@ -233,7 +232,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="GetSleepStateResponse"/></returns>
         public static async Task<UInt32> GetSleepState()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.GetSleepState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetSleepState);
             GetSleepStateResponse response = dynamicToken.ToObject<GetSleepStateResponse>();
             return response.sleepState;
         }
@@ -250,7 +249,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="MyHpStartingPoint"/> </returns>
         public static async Task<MyHpStartingPoint> LaunchMyHpUwpIfNeeded()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.LaunchMyHpUwpIfNeeded);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.LaunchMyHpUwpIfNeeded);
 
             LaunchMyHpUwpIfNeededResponse response = dynamicToken.ToObject<LaunchMyHpUwpIfNeededResponse>();
             return response.StartingPoint;
@@ -265,7 +264,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="LaunchMyHpUwpResponse"/></returns>
         public static async Task<bool> LaunchMyHpUwp()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.LaunchMyHpUwp);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.LaunchMyHpUwp);
 
             LaunchMyHpUwpResponse response = dynamicToken.ToObject<LaunchMyHpUwpResponse>();
             return response.Launched;
@@ -276,7 +275,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             var requestObject = new LaunchMyHpWithParameterRequest { Parameter = parameter };
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.LaunchMyHpUwpWithParameter);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemPropertiesServiceCommands.LaunchMyHpUwpWithParameter);
 
             LaunchMyHpUwpResponse response = dynamicToken.ToObject<LaunchMyHpUwpResponse>();
             return response.Launched;
@@ -288,7 +287,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>The current McAfee Stub executed state</returns>
         public static async Task<bool> GetMcAfeeStubExecutedState()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemProperitesServiceCommands.GetMcAfeeStubExecutedState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetMcAfeeStubExecutedState);
             GetMcAfeeStubExecutedStateResponse response = dynamicToken.ToObject<GetMcAfeeStubExecutedStateResponse>();
             return response.launched;
         }
@@ -314,7 +313,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
 
             string requestMessage = JsonConvert.SerializeObject(requestObject);
 
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemProperitesServiceCommands.SetMcAfeeStubExecutedState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, requestMessage, (uint)SystemPropertiesServiceCommands.SetMcAfeeStubExecutedState);
             SetMcAfeeStubExecutedStateResponse response = dynamicToken.ToObject<SetMcAfeeStubExecutedStateResponse>();
             return response.result;
         }
@@ -341,7 +340,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
             };
 
             string requestMessage = JsonConvert.SerializeObject(requestObject);
-            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.RegisterFusionEvent, requestMessage);
+            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.RegisterFusionEvent, requestMessage);
 
             if (responseObject.Status != RPC_STATUS.RPC_S_OK)
             {
@@ -372,14 +371,14 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
 
             string requestMessage = JsonConvert.SerializeObject(requestObject);
             requestMessage = RemoveOptionalParameters(requestMessage);
-            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.UnregisterFusionEvent, requestMessage);
+            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.UnregisterFusionEvent, requestMessage);
 
             if (responseObject.Status != RPC_STATUS.RPC_S_OK)
             {
                 throw new HsaClientException(responseObject.Status, errorHelper.GetMessageForStatus(responseObject.Status));
             }
 
-            _ = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.UnregisterFusionEvent, requestMessage);
+            _ = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.UnregisterFusionEvent, requestMessage);
         }
 
         // remove parameters that are not supported on an older version of the service.
@@ -432,14 +431,14 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
 
             string requestMessage = JsonConvert.SerializeObject(requestObject);
             requestMessage = RemoveOptionalParameters(requestMessage);
-            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.UnregisterPowerEvent, requestMessage);
+            RpcClientResult responseObject = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.UnregisterPowerEvent, requestMessage);
 
             if (responseObject.Status != RPC_STATUS.RPC_S_OK)
             {
                 throw new HsaClientException(responseObject.Status, errorHelper.GetMessageForStatus(responseObject.Status));
             }
 
-            _ = await client.ExecuteCommandAsync(ServiceName, (uint)SystemProperitesServiceCommands.UnregisterPowerEvent, requestMessage);
+            _ = await client.ExecuteCommandAsync(ServiceName, (uint)SystemPropertiesServiceCommands.UnregisterPowerEvent, requestMessage);
         }
 
         /// <summary>
@@ -448,7 +447,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>A <see cref="GetSubscriptionsResponse"/> with comma separated strings of power events and FusionEvents that are subscribed with SystemProperties</returns>
         public static async Task<GetSubscriptionsResponse> GetSubscriptions()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemProperitesServiceCommands.GetSubscriptions);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.GetSubscriptions);
             return dynamicToken.ToObject<GetSubscriptionsResponse>();
         }
     }
