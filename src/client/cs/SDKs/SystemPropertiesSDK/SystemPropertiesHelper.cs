@@ -51,7 +51,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="WindowsLockdownMode"/> </returns>
         public static async Task<WindowsLockdownMode> GetSMode()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetSMode);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.GetSMode);
             GetSModeResponse response = dynamicToken.ToObject<GetSModeResponse>();
             return (WindowsLockdownMode)(response.SMode);
         }
@@ -64,7 +64,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>True if the copy was successful, otherwise false</returns>
         public static async Task<bool> CopyRegistrationSubset()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.CopyRegistrationSubset);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.CopyRegistrationSubset);
             CopyRegistrationSubsetResponse response = dynamicToken.ToObject<CopyRegistrationSubsetResponse>();
             return response.Copied;
         }
@@ -75,7 +75,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>True if device has been in Windows S mode, otherwise false</returns>
         public static async Task<bool> GetHasBeenInSMode()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetHasBeenInSMode);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.GetHasBeenInSMode);
             GetHasBeenInSModeResponse response = dynamicToken.ToObject<GetHasBeenInSModeResponse>();
             return response.HasBeenInSMode;
         }
@@ -86,7 +86,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="RegistrationState"/></returns>
         public static async Task<RegistrationState> GetRegistrationStateAsync()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetRegistrationState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.GetRegistrationState);
             GetRegistrationStateResponse response = dynamicToken.ToObject<GetRegistrationStateResponse>();
             return (RegistrationState)response.RegistrationState;
         }
@@ -232,7 +232,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="GetSleepStateResponse"/></returns>
         public static async Task<UInt32> GetSleepState()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetSleepState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.GetSleepState);
             GetSleepStateResponse response = dynamicToken.ToObject<GetSleepStateResponse>();
             return response.sleepState;
         }
@@ -249,7 +249,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="MyHpStartingPoint"/> </returns>
         public static async Task<MyHpStartingPoint> LaunchMyHpUwpIfNeeded()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.LaunchMyHpUwpIfNeeded);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.LaunchMyHpUwpIfNeeded);
 
             LaunchMyHpUwpIfNeededResponse response = dynamicToken.ToObject<LaunchMyHpUwpIfNeededResponse>();
             return response.StartingPoint;
@@ -264,7 +264,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns><see cref="LaunchMyHpUwpResponse"/></returns>
         public static async Task<bool> LaunchMyHpUwp()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.LaunchMyHpUwp);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.LaunchMyHpUwp);
 
             LaunchMyHpUwpResponse response = dynamicToken.ToObject<LaunchMyHpUwpResponse>();
             return response.Launched;
@@ -287,7 +287,7 @@ namespace Ixvevo.Bridge.Client.SDKs.SystemPropertiesSDK
         /// <returns>The current McAfee Stub executed state</returns>
         public static async Task<bool> GetMcAfeeStubExecutedState()
         {
-            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, "{}", (uint)SystemPropertiesServiceCommands.GetMcAfeeStubExecutedState);
+            JToken dynamicToken = await RpcClientUtil.RunCustomCapabilityCommandAsync<JToken>(client, utilHelper, logger, ServiceName, Constants.EmptyRequest, (uint)SystemPropertiesServiceCommands.GetMcAfeeStubExecutedState);
             GetMcAfeeStubExecutedStateResponse response = dynamicToken.ToObject<GetMcAfeeStubExecutedStateResponse>();
             return response.launched;
         }
